@@ -38,7 +38,7 @@ namespace Telbetec.eKasaEFoxMiniRegister.Tests {
             Assert.Equal("Pripojiť", session.Text("connectionButton"));
             Assert.True(session.Get<RadioButton>("usbConnection").Enabled);
             Assert.False(session.Get<GroupBox>("paymentGroupBox").Enabled);
-            Assert.Equal(1, session.Messages.Count);
+            Assert.Single(session.Messages);
           }
         }
       });
