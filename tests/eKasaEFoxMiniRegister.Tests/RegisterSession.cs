@@ -121,14 +121,17 @@ namespace Telbetec.eKasaEFoxMiniRegister.Tests {
       "Telbetec", Path.ChangeExtension(AppDomain.CurrentDomain.FriendlyName, ".cfg"));
 
     /// <summary>
-    /// Closes the window and removes the settings that it saved, so that the next window starts
-    /// afresh.
+    /// Closes the window and removes the tests' settings folder with what it saved, so that the
+    /// next window starts afresh and no run leaves it behind.
     /// </summary>
     public void Dispose() {
       if (!Window.IsDisposed) {
         Window.Close();
       }
-      File.Delete(SettingsFile);
+      var settingsFolder = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+      if (Directory.Exists(settingsFolder)) {
+        Directory.Delete(settingsFolder, true);
+      }
       boxTimer.Dispose();
       Server.Dispose();
     }
