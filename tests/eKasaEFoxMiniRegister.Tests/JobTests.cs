@@ -279,15 +279,18 @@ namespace Telbetec.eKasaEFoxMiniRegister.Tests {
           session.Window.Close();
           Assert.Equal(new[] { "EthernetMode=1", "HostAddress=" + host }, File.ReadAllLines(RegisterSession.SettingsFile));
 
-          // The restored host leads on to the serial port scan through WMI, which Mono lacks, so
-          // what is restored is read as it arrives.
+          // The restored host leads on to the serial port scan, which runs to its end, and one
+          // press of Connect connects again.
           using (var window = new MainDialogue()) {
-            var ethernet = (RadioButton)window.Controls.Find("ethernetConnection", true).Single();
-            var hostEdit = window.Controls.Find("ethernetHostEdit", true).Single();
-            var restored = "";
-            hostEdit.TextChanged += (sender, e) => restored = ethernet.Checked + " " + hostEdit.Text;
-            Record.Exception(() => window.Show());
-            Assert.Equal("True " + host, restored);
+            window.Show();
+            Application.DoEvents();
+            Assert.True(((RadioButton)window.Controls.Find("ethernetConnection", true).Single()).Checked);
+            Assert.Equal(host, window.Controls.Find("ethernetHostEdit", true).Single().Text);
+            var connect = (Button)window.Controls.Find("connectionButton", true).Single();
+            connect.PerformClick();
+            Application.DoEvents();
+            Assert.Equal("Odpojiť", connect.Text);
+            Assert.Empty(session.Messages);
           }
         }
       });
