@@ -2350,6 +2350,7 @@ namespace Telbetec.eKasaEFoxMiniRegister
 
             if (result != 0)
             {
+                ProceedCommError(result);
                 return;
             }
 
