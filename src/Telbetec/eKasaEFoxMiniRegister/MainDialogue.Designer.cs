@@ -206,7 +206,7 @@ namespace Telbetec.eKasaEFoxMiniRegister
             this.originalDocumentReferenceTextBox.Name = "originalDocumentReferenceTextBox";
             this.originalDocumentReferenceTextBox.Size = new System.Drawing.Size(255, 29);
             this.originalDocumentReferenceTextBox.TabIndex = 25;
-            this.originalDocumentReferenceTextBox.TextChanged += new System.EventHandler(this.PriceOrRefereneTextBox_TextChanged);
+            this.originalDocumentReferenceTextBox.TextChanged += new System.EventHandler(this.PriceOrReferenceTextBox_TextChanged);
             // 
             // specialRegulationLabel
             // 
@@ -475,7 +475,7 @@ namespace Telbetec.eKasaEFoxMiniRegister
             this.priceTextBox.TabIndex = 15;
             this.priceTextBox.Text = "0,49";
             this.priceTextBox.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-            this.priceTextBox.TextChanged += new System.EventHandler(this.PriceOrRefereneTextBox_TextChanged);
+            this.priceTextBox.TextChanged += new System.EventHandler(this.PriceOrReferenceTextBox_TextChanged);
             // 
             // unitPriceTextBox
             // 

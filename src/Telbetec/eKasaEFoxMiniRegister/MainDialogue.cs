@@ -878,7 +878,7 @@ namespace Telbetec.eKasaEFoxMiniRegister
             connectionButton.Text = GetTranslation("Disconnect");
 
             // Re-evaluates item validity so the sale and refund buttons follow the new state.
-            PriceOrRefereneTextBox_TextChanged(this, EventArgs.Empty);
+            PriceOrReferenceTextBox_TextChanged(this, EventArgs.Empty);
 
             decimal fiscalReceiptPrice;
             // A total that parses and is not zero, negative included, means the receipt has
@@ -960,13 +960,13 @@ namespace Telbetec.eKasaEFoxMiniRegister
             if (!ethernetConnection.Checked)
                 return;
 
-            var connectEnbled = !string.IsNullOrEmpty(ethernetHostEdit.Text);
-            if (connectEnbled)
+            var connectEnabled = !string.IsNullOrEmpty(ethernetHostEdit.Text);
+            if (connectEnabled)
             {
                 connectionButton.Text = GetTranslation("Connect");
             }
-            connectToolStripMenuItem.Enabled = connectEnbled;
-            connectionButton.Enabled = connectEnbled;
+            connectToolStripMenuItem.Enabled = connectEnabled;
+            connectionButton.Enabled = connectEnabled;
         }
 
 
@@ -1056,12 +1056,12 @@ namespace Telbetec.eKasaEFoxMiniRegister
             // before calling this.
             bool v = ValueSupport.TryGetDecimalValue(totalTextBox.Text, out var receiptTotal, NumberType.AllowNegative);
             var c = ValueSupport.TryGetDecimalValue(GetCountryNumFormat(data), 
-                out var receiptPayed, NumberType.AllowNegative);
+                out var receiptPaid, NumberType.AllowNegative);
             if (!v || !c)
             {
                 return PaymentValue.Empty;
             }
-            decimal expectedPayment = negativePaymentMode && receiptPayed == 0 ? 0 : receiptTotal - receiptPayed;
+            decimal expectedPayment = negativePaymentMode && receiptPaid == 0 ? 0 : receiptTotal - receiptPaid;
             if(expectedPayment < 0) expectedPayment = -expectedPayment;
             return new PaymentValue(expectedPayment);
         }
@@ -1432,13 +1432,13 @@ namespace Telbetec.eKasaEFoxMiniRegister
                 { -621, DisplayErrorWithExceptionText },
 
                 { -301,
-                    ProcessConectionAbortedError },
+                    ProcessConnectionAbortedError },
 
                 { -307,
-                    ProcessConectionAbortedError },
+                    ProcessConnectionAbortedError },
 
                 { -625,
-                    ProcessConectionAbortedError },
+                    ProcessConnectionAbortedError },
             };
         }
 
@@ -1776,7 +1776,7 @@ namespace Telbetec.eKasaEFoxMiniRegister
             connectToolStripMenuItem.Enabled = false;
             connectionButton.Enabled = false;
 
-            PriceOrRefereneTextBox_TextChanged(sender, e);
+            PriceOrReferenceTextBox_TextChanged(sender, e);
 
             configuration = new SimpleConfiguration();
             LoadConfiguration();
@@ -1829,7 +1829,7 @@ namespace Telbetec.eKasaEFoxMiniRegister
             originalDocumentReferenceLabel.Visible = !invoice;
 
             PriceAdjustType_SelectedIndexChanged(sender, e);
-            PriceOrRefereneTextBox_TextChanged(sender, e);
+            PriceOrReferenceTextBox_TextChanged(sender, e);
         }
 
         private void PayDescTextBox_TextChanged(object sender, EventArgs e)
@@ -1945,7 +1945,7 @@ namespace Telbetec.eKasaEFoxMiniRegister
         /// selected VAT entry matches the invoice mode. Only when the reference box raised the
         /// change does it also limit price adjustment to sales without a reference.
         /// </summary>
-        private void PriceOrRefereneTextBox_TextChanged(object sender, EventArgs e)
+        private void PriceOrReferenceTextBox_TextChanged(object sender, EventArgs e)
         {
             ValueSupport.FixText(priceTextBox);
             // if the parsing fails, assigned values are set to default
@@ -2194,7 +2194,7 @@ namespace Telbetec.eKasaEFoxMiniRegister
         /// Disconnects before showing the message, so the error text comes from the static lookup
         /// and not from the dropped connection.
         /// </summary>
-        private void ProcessConectionAbortedError(int errorCode, string lastCommandText)
+        private void ProcessConnectionAbortedError(int errorCode, string lastCommandText)
         {
             DisconnectToolStripMenuItem_Click(null, null);
             DisplayErrorMessage(errorCode, lastCommandText, "");
@@ -2546,7 +2546,7 @@ namespace Telbetec.eKasaEFoxMiniRegister
             specialRegulationComboBox.Visible = containerTax;
             specialRegulationLabel.Enabled = containerTax;
             specialRegulationLabel.Visible = containerTax;
-            PriceOrRefereneTextBox_TextChanged(sender, e);
+            PriceOrReferenceTextBox_TextChanged(sender, e);
         }
 
         private void TotalTextBox_TextChanged(object sender, EventArgs e)
@@ -2591,10 +2591,10 @@ namespace Telbetec.eKasaEFoxMiniRegister
         /// Builds the translation keys from the control names plus the suffix, e.g. "paymentButton"
         /// + "Negative".
         /// </summary>
-        private void UpdatePaymentControlDisplayedText(string traslationSuffix)
+        private void UpdatePaymentControlDisplayedText(string translationSuffix)
         {
-            paymentButton.Text = GetTranslation(paymentButton.Name + traslationSuffix);
-            paymentValueLabel.Text = GetTranslation(paymentValueLabel.Name + traslationSuffix);
+            paymentButton.Text = GetTranslation(paymentButton.Name + translationSuffix);
+            paymentValueLabel.Text = GetTranslation(paymentValueLabel.Name + translationSuffix);
         }
 
         /// <summary>
@@ -2623,7 +2623,7 @@ namespace Telbetec.eKasaEFoxMiniRegister
                 {
                     return;
                 }
-                PriceOrRefereneTextBox_TextChanged(sender, e);
+                PriceOrReferenceTextBox_TextChanged(sender, e);
             }
         }
 
