@@ -136,9 +136,9 @@ namespace Synovex.Support {
       if (index <= 0) {
         return;
       }
-      var moduleName = translationLine.Remove(index);
-      var normalizedModuleName = category + SearchSupport.NormalizeSearchText(moduleName);
-      translationTexts[normalizedModuleName] = translationLine.Remove(0, index + 1).Trim();
+      var textName = translationLine.Remove(index);
+      var normalizedKey = category + SearchSupport.NormalizeSearchText(textName);
+      translationTexts[normalizedKey] = translationLine.Remove(0, index + 1).Trim();
     }
 
     private bool TryLoadExternalFile(Assembly sourceAssembly, string language) {

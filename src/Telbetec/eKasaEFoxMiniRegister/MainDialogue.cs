@@ -254,27 +254,27 @@ namespace Telbetec.eKasaEFoxMiniRegister
         /// culture's separator so the value parses and displays locally, e.g. "12.50" becomes
         /// "12,50" in a comma culture. Null, empty or dot-less text is returned unchanged.
         /// </summary>
-        private static string GetCountryNumFormat(string f_InNum)
+        private static string GetCountryNumFormat(string number)
         {
-            if (string.IsNullOrEmpty(f_InNum))
-                return f_InNum;
+            if (string.IsNullOrEmpty(number))
+                return number;
 
-            if (f_InNum.IndexOf('.') < 0)
-                return f_InNum;
+            if (number.IndexOf('.') < 0)
+                return number;
 
             var numberFormat = CultureInfo.CurrentCulture.NumberFormat;
-            return f_InNum.Replace(".", numberFormat.NumberDecimalSeparator);
+            return number.Replace(".", numberFormat.NumberDecimalSeparator);
         }
 
         /// <summary>
         /// Maps the printer state to the fixed English text shown in the status bar; a value not
         /// listed gives an empty string.
         /// </summary>
-        private static string GetFPStateText(PrinterState FPState)
+        private static string GetFPStateText(PrinterState state)
         {
             var text = "";
 
-            switch (FPState)
+            switch (state)
             {
                 case PrinterState.Unknown:
                     text = "UNKNOWN";
@@ -315,11 +315,11 @@ namespace Telbetec.eKasaEFoxMiniRegister
             {
                 return -1;
             }
-            int iret;
+            int index;
             if (int.TryParse(paymentIndexNameDescription.Split(':')[0],
-                NumberStyles.None, CultureInfo.InvariantCulture, out iret))
+                NumberStyles.None, CultureInfo.InvariantCulture, out index))
             {
-                return iret;
+                return index;
             }
             return -1;
         }
@@ -1054,10 +1054,10 @@ namespace Telbetec.eKasaEFoxMiniRegister
             }
             // totalTextBox must already hold the current total, which is why CheckFPState sets it
             // before calling this.
-            bool v = ValueSupport.TryGetDecimalValue(totalTextBox.Text, out var receiptTotal, NumberType.AllowNegative);
-            var c = ValueSupport.TryGetDecimalValue(GetCountryNumFormat(data), 
+            bool validTotal = ValueSupport.TryGetDecimalValue(totalTextBox.Text, out var receiptTotal, NumberType.AllowNegative);
+            var validPaid = ValueSupport.TryGetDecimalValue(GetCountryNumFormat(data), 
                 out var receiptPaid, NumberType.AllowNegative);
-            if (!v || !c)
+            if (!validTotal || !validPaid)
             {
                 return PaymentValue.Empty;
             }
@@ -1113,8 +1113,8 @@ namespace Telbetec.eKasaEFoxMiniRegister
                     ProceedCommError(result);
                 return 0;
             }
-            int iret;
-            return int.TryParse(data, NumberStyles.None, CultureInfo.InvariantCulture, out iret) ? iret : 0;
+            int count;
+            return int.TryParse(data, NumberStyles.None, CultureInfo.InvariantCulture, out count) ? count : 0;
         }
 
         /// <summary>
@@ -1275,9 +1275,9 @@ namespace Telbetec.eKasaEFoxMiniRegister
                 int selectedPortIndex = -1;
 
                 commComboBox.Items.Clear();
-                using (var relevant = new ManagementObjectSearcher("SELECT * FROM Win32_SerialPort"))
+                using (var searcher = new ManagementObjectSearcher("SELECT * FROM Win32_SerialPort"))
                 {
-                    foreach (ManagementObject obj in relevant.Get())
+                    foreach (ManagementObject obj in searcher.Get())
                     {
                         var desc = obj["Description"].ToString();
                         var item = obj["DeviceID"].ToString() + " (" + desc + ")";
@@ -1308,22 +1308,22 @@ namespace Telbetec.eKasaEFoxMiniRegister
                     }
                 }
 
-                var relevantsCount = commComboBox.Items.Count;
+                var describedPortCount = commComboBox.Items.Count;
                 foreach (var port in SerialPort.GetPortNames())
                 {
-                    var myItem = port;
-                    for (var i = 0; i < relevantsCount; i++)
+                    var newItem = port;
+                    for (var i = 0; i < describedPortCount; i++)
                     {
                         // A port already listed with its description is not added again as a bare
                         // name.
                         if (commComboBox.Items[i].ToString().Contains(port))
                         {
                             // port contains device description - has already been added to combobox
-                            myItem = string.Empty;
+                            newItem = string.Empty;
                             break;
                         }
                     }
-                    if (! string.IsNullOrEmpty(myItem))
+                    if (! string.IsNullOrEmpty(newItem))
                     {
                         if (autoselectRs232)
                         {
@@ -1331,7 +1331,7 @@ namespace Telbetec.eKasaEFoxMiniRegister
                             autoselectRs232 = false;
                             selectRs232Index = commComboBox.Items.Count;
                         }
-                        commComboBox.Items.Add(myItem);
+                        commComboBox.Items.Add(newItem);
                     }
                 }
                 // Outside auto connect, or in Ethernet mode, only the earlier selection is
@@ -1581,9 +1581,9 @@ namespace Telbetec.eKasaEFoxMiniRegister
         {
             LastCmd = "GetProperty(NumPayments)";
             var result = fiscalPrinter.GetProperty(EFoxProperty.NumPayments, out var data);
-            int iret;
+            int count;
             return result == 0 && int.TryParse(data, 
-                NumberStyles.None, CultureInfo.InvariantCulture, out iret) ? iret : 0;
+                NumberStyles.None, CultureInfo.InvariantCulture, out count) ? count : 0;
         }
 
         /// <summary>
@@ -1880,9 +1880,9 @@ namespace Telbetec.eKasaEFoxMiniRegister
             ValueSupport.FixText(paymentTextBox);
 
             decimal paymentValue;
-            var v = ValueSupport.TryGetDecimalValue(paymentTextBox.Text, out paymentValue, NumberType.AllowZero);
-            paymentButton.Enabled = v;
-            if (! v)
+            var validPayment = ValueSupport.TryGetDecimalValue(paymentTextBox.Text, out paymentValue, NumberType.AllowZero);
+            paymentButton.Enabled = validPayment;
+            if (! validPayment)
             {
                 return;
             }
@@ -2253,12 +2253,12 @@ namespace Telbetec.eKasaEFoxMiniRegister
             {
 
                 decimal itemPrice;
-                var a = ValueSupport.TryGetDecimalValue(priceTextBox.Text, out itemPrice, NumberType.Positive);
+                var priceValid = ValueSupport.TryGetDecimalValue(priceTextBox.Text, out itemPrice, NumberType.Positive);
                 decimal itemQuantity;
                 // Quantity may be zero here, unlike the positive check that enables the buttons.
-                var b = ValueSupport.TryGetDecimalValue(quantityTextBox.Text, out itemQuantity, NumberType.AllowZero);
+                var quantityValid = ValueSupport.TryGetDecimalValue(quantityTextBox.Text, out itemQuantity, NumberType.AllowZero);
                 decimal unitPrice;
-                if (!(ValueSupport.TryGetDecimalValue(unitPriceTextBox.Text, out unitPrice, NumberType.AllowZero) && b && a))
+                if (!(ValueSupport.TryGetDecimalValue(unitPriceTextBox.Text, out unitPrice, NumberType.AllowZero) && quantityValid && priceValid))
                 {
                     return;
                 }
@@ -2439,8 +2439,8 @@ namespace Telbetec.eKasaEFoxMiniRegister
         private void SetItemValuesValidState(bool state)
         {
             // only in initial monitor state or FiscalReceipt
-            var printingReceipt = fiscalPrinterState == PrinterState.Monitor;
-            var printableState = printingReceipt || fiscalPrinterState == PrinterState.FiscalReceipt;
+            var printerInMonitorState = fiscalPrinterState == PrinterState.Monitor;
+            var printableState = printerInMonitorState || fiscalPrinterState == PrinterState.FiscalReceipt;
             var dataValid = printableState && state;
 
             // sales with reference
@@ -2448,13 +2448,13 @@ namespace Telbetec.eKasaEFoxMiniRegister
                 && (string.IsNullOrEmpty(originalDocumentReferenceTextBox.Text)
                     || !originalDocumentReferenceTextBox.Visible);
 
-            bool enableIssue;
+            bool enableRefund;
             var selectedTax = (TaxEntry) taxComboBox.SelectedItem;
             // && binds tighter than ||, so either a container tax or a hidden reference box makes
             // refund follow the sale rule.
             if (selectedTax != null && selectedTax.IsContainer || !originalDocumentReferenceTextBox.Visible)
             {
-                enableIssue = enableSale;
+                enableRefund = enableSale;
             }
             else
             {
@@ -2470,13 +2470,13 @@ namespace Telbetec.eKasaEFoxMiniRegister
                 // five groups of 8 hex digits joined by hyphens, 44 characters in all.
                 var isValidReference = Regex.IsMatch(originalDocumentReferenceTextBox.Text, pattern);
 
-                enableIssue = dataValid && isValidReference;
+                enableRefund = dataValid && isValidReference;
             }
 
             saleItemButton.Enabled = enableSale;
-            refundItemButton.Enabled = enableIssue;
+            refundItemButton.Enabled = enableRefund;
             printRecItemToolStripMenuItem.Enabled = enableSale;
-            printRecItemRefundToolStripMenuItem.Enabled = enableIssue;
+            printRecItemRefundToolStripMenuItem.Enabled = enableRefund;
         }
 
         /// <summary>
@@ -2539,13 +2539,13 @@ namespace Telbetec.eKasaEFoxMiniRegister
         /// </summary>
         private void TaxComboBox_Changed(object sender, EventArgs e)
         {
-            var containerTax = taxComboBox.SelectedIndex >= 0
+            var taxFree = taxComboBox.SelectedIndex >= 0
                                && ((TaxEntry)taxComboBox.SelectedItem).IsTaxFree;
-            // speciality is available only for container
-            specialRegulationComboBox.Enabled = containerTax;
-            specialRegulationComboBox.Visible = containerTax;
-            specialRegulationLabel.Enabled = containerTax;
-            specialRegulationLabel.Visible = containerTax;
+            // speciality is available only for a tax-free entry
+            specialRegulationComboBox.Enabled = taxFree;
+            specialRegulationComboBox.Visible = taxFree;
+            specialRegulationLabel.Enabled = taxFree;
+            specialRegulationLabel.Visible = taxFree;
             PriceOrReferenceTextBox_TextChanged(sender, e);
         }
 
