@@ -12,27 +12,27 @@ namespace Synovex.Support {
   internal static class SearchSupport {
     public static string NormalizeSearchText(string input) {
       var result = new StringBuilder(input?.Trim().Normalize(NormalizationForm.FormD));
-      var count = 0;
+      var index = 0;
       var lastCharWasSpace = false;
-      while (count < result.Length) {
-        var printableChar = result[count];
+      while (index < result.Length) {
+        var printableChar = result[index];
         if (Char.IsControl(printableChar)) {
           printableChar = ' ';
         }
-        // The count stays put after a removal because the next character shifts into its place.
+        // The index stays put after a removal because the next character shifts into its place.
         // For example, "  Café  Nord " becomes "CAFE NORD".
-        if ((Char.IsWhiteSpace(printableChar) && (lastCharWasSpace || count == 0)) || Char.GetUnicodeCategory(printableChar) == UnicodeCategory.NonSpacingMark) {
-          result.Remove(count, 1);
+        if ((Char.IsWhiteSpace(printableChar) && (lastCharWasSpace || index == 0)) || Char.GetUnicodeCategory(printableChar) == UnicodeCategory.NonSpacingMark) {
+          result.Remove(index, 1);
         }
         else {
           lastCharWasSpace = Char.IsWhiteSpace(printableChar);
           if (lastCharWasSpace) {
-            result[count] = ' ';
+            result[index] = ' ';
           }
           else {
-            result[count] = Char.ToUpperInvariant(printableChar);
+            result[index] = Char.ToUpperInvariant(printableChar);
           }
-          count ++;
+          index ++;
         }
       }
       // Collapsing leaves at most one trailing space, and it is cut here. Null or blank input

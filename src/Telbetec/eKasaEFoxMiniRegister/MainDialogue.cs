@@ -152,7 +152,7 @@ namespace Telbetec.eKasaEFoxMiniRegister
 
             // Builds the window title from the translated product name and version prefix plus the
             // assembly's product version.
-            Text = GetTranslation("ProductName ") + " (" + GetTranslation("versionNumberPrefix") + " " +
+            Text = GetTranslation("ProductName") + " (" + GetTranslation("versionNumberPrefix") + " " +
                    Application.ProductVersion + ")";
             Icon = Properties.Resources.efoxIcon;
             // The handler table must be in place before any printer call can reach
@@ -160,7 +160,6 @@ namespace Telbetec.eKasaEFoxMiniRegister
             InitializeErrorHandlers();
         }
 
-        // cash-in-out, cash-payment
         /// <summary>
         /// Gets a value whether actual payment type is cash
         /// </summary>
@@ -179,7 +178,6 @@ namespace Telbetec.eKasaEFoxMiniRegister
         }
 
 
-        // last-command
         private string LastCmd { get; set; }
 
         /// <summary>
@@ -1929,7 +1927,7 @@ namespace Telbetec.eKasaEFoxMiniRegister
         /// </summary>
         private void PriceAdjustType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            priceAdjustPercent.Visible = ((int)priceAdjustType.SelectedIndex & 1) == 1;
+            priceAdjustPercent.Visible = (priceAdjustType.SelectedIndex & 1) == 1;
             priceAdjustValue.Enabled = priceAdjustType.SelectedIndex 
                 > 0
                 && priceAdjustType.Enabled && priceAdjustPercent.Enabled;
